@@ -195,6 +195,7 @@ namespace MainForm
 			{
 				t.d.save(d.FileName);
 				t.saved = true;
+				t.path = d.FileName;
 			}
 		}
 		

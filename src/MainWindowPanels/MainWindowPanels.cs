@@ -174,6 +174,9 @@ namespace MainWindowPanels
 			// The search button, list and text box are added here, after the labels and combo
 			// boxes.
 			t.Controls.AddRange((new System.Windows.Forms.Control[] {FindTextBox,noreg,FndBtn,Findres}.ToArray()));
+			// Its own binding context fills the bound lists at once; Mono gives none to a panel
+			// inside a tab page, which would leave enttype and sphtype empty.
+			t.BindingContext = new BindingContext();
 			
 		}
 		
@@ -228,6 +231,9 @@ namespace MainWindowPanels
 			// so a freshly loaded tab stays marked as saved.
 			d.dictchange+= dictchange;
 			Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
+			// The panels are laid out for this size. Mono would first squeeze them into a new tab
+			// page's 200 x 100 and lose the widths of their anchored controls.
+			t.Size = new Size(704,544);
 			var a = new ShowArt(d);
 			var f = new FindPanel(d,a);
 			t.Controls.Add(a);

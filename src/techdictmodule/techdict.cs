@@ -9,6 +9,12 @@ namespace techdictmodule
 //W.T.D общий обьект-словарь
 public class TechDict
 {
+    //F.Типы вхождения слова для findwords
+    public static class findtype
+    {
+        public const int EngOrRusStart=1;
+        public const int ExpandedEntry=3;
+    }
     /// <summary>
     /// Maps term text to its article. Keys are unique, so adding an existing term replaces its
     /// article.
@@ -55,7 +61,7 @@ public void load(string path)
     var art=new article();
         art.define=n[1];
         art.use=n[2];
-        art.spheres=n[3].Split(wrddiv);
+        if(n[3]!="") art.spheres=n[3].Split(wrddiv);
         art.synonims=n[4];
     // If a term repeats in the file, the last line's article wins.
     d[n[0]]=art;
