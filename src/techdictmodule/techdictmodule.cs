@@ -51,7 +51,7 @@ public static class techdictmodule
     public static string[] dellFirstEntry(string x, string[] arr)
     {
         var i=Array.IndexOf(arr, x);
-        return i<0 ? (string[])arr.Clone() : arr.Take(i).Concat(arr.Skip(i+1)).ToArray();
+        return arr.Where((s, k) => k!=i).ToArray();
     }
 }
 }
