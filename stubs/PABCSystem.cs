@@ -2,7 +2,6 @@
 // no registry serves it, so this small replacement holds only the members the program calls.
 // Text files are read and written as UTF-8 lines.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -11,24 +10,23 @@ namespace PABCSystem
 	public class Text
 	{
 		internal string path;
-		internal Queue<string> lines;
+		internal StreamReader reader;
 		internal StreamWriter writer;
 
-		// The file is read whole and closed at once, so a later save may overwrite it.
-		public void Reset() { lines = new Queue<string>(File.ReadAllLines(path, Encoding.UTF8)); }
+		// The file stays open until Close.
+		public void Reset() { reader = new StreamReader(path, Encoding.UTF8); }
 		public void Rewrite() { writer = new StreamWriter(path, false, new UTF8Encoding(false)); }
-		public string ReadString() { return lines.Dequeue(); }
 		public void Write(string s) { writer.Write(s); }
 		public void Writeln() { writer.WriteLine(); }
-		public void Close() { writer.Close(); }
+		public void Close() { reader?.Close(); writer?.Close(); }
 	}
 
 	public static class PABCSystem
 	{
 		public static void TextFileInit(ref Text f) { f = new Text(); }
 		public static void Assign(Text f, string path) { f.path = path; }
-		public static void Readln(Text f, ref string s) { s = f.ReadString(); }
-		public static bool Eof(Text f) { return f.lines.Count == 0; }
+		public static void Readln(Text f, ref string s) { s = f.reader.ReadLine(); }
+		public static bool Eof(Text f) { return f.reader.EndOfStream; }
 		public static T[] Copy<T>(T[] a) { return (T[])a.Clone(); }
 		public static int Length(Array a) { return a.Length; }
 		public static void cu(ref string s, string x) { s += x; }

@@ -36,7 +36,7 @@ namespace TechDict.Tests
 			Assert.Equal("Словарь электрика", d.dictname);
 			Assert.Equal(new[] { "Электроника", "Механика" }, d.getspheres());
 			var a = d.find("Резистор");
-			Assert.Equal("Элемент цепи\n\rс сопротивлением", a.define);
+			Assert.Equal("Элемент цепи\r\nс сопротивлением", a.define);
 			Assert.Equal("Схемы", a.use);
 			Assert.Equal("Сопротивление", a.synonims);
 			Assert.Equal(new[] { "Электроника" }, a.spheres);

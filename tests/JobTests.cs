@@ -138,6 +138,11 @@ namespace TechDict.Tests
 			var d = new techdictmodule.TechDict();
 			d.load(path);
 			Assert.Equal(new[] { "Оптика" }, d.getspheres());
+			Load(Saved("a.dict"));
+			Tab.d.dellword("реле");
+			Answer(main.SaveMenuItem.PerformClick);
+			d.load(Path.Combine(dir, "a.dict"));
+			Assert.False(d.indict("реле"));
 		}
 
 		[Fact]
@@ -172,7 +177,7 @@ namespace TechDict.Tests
 			Load(Saved("a.dict"));
 			Answer(main.AddWord.PerformClick, Word("Диод", "Прибор\r\nс p-n переходом", "Электроника"));
 			var a = Tab.d.find("Диод");
-			Assert.Equal("Прибор\n\rс p-n переходом", a.define);
+			Assert.Equal("Прибор\r\nс p-n переходом", a.define);
 			Assert.Equal(new[] { "Электроника" }, a.spheres);
 			Assert.False(Tab.saved);
 			foreach (var bad in new[] { "  ", "Ди\tод", "Резистор" })
@@ -351,6 +356,7 @@ namespace TechDict.Tests
 			Answer(() => DoubleClickHeader(MouseButtons.Left));
 			Answer(() => DoubleClickHeader(MouseButtons.Right), Press("Yes", "Закрытие вкладки"), Press("No", "Закрытие вкладки"));
 			Assert.Equal(1, main.tabControl1.TabCount);
+			((FindPanel)Tab.Controls[1]).FindTextBox.Select();
 			Answer(() => DoubleClickHeader(MouseButtons.Right), Press("Yes"), Press("Yes"));
 			Assert.Equal(0, main.tabControl1.TabCount);
 			Assert.False(main.Edit.Enabled || main.SaveMenuItem.Enabled || main.SaveAsMenuItem.Enabled);

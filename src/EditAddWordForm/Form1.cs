@@ -76,8 +76,8 @@ namespace EditAddWordForm
 			this.Text = edit ? "Изменить термин" : "Добавить термин";
 			var art = edit ? d.find(word) : new article();
 			WordBox.Text = word;
-			DefineBox.Text = art.define.Replace("\n\r",Environment.NewLine);
-			UseBox.Text = art.use.Replace("\n\r",Environment.NewLine);
+			DefineBox.Text = art.define.Replace("\r\n",Environment.NewLine);
+			UseBox.Text = art.use.Replace("\r\n",Environment.NewLine);
 			SynBox.Text = art.synonims;
 			foreach (var s in d.getspheres()) SphList.Items.Add(s, art.spheres.Contains(s));
 		}
@@ -87,7 +87,7 @@ namespace EditAddWordForm
 		/// </summary>
 		internal static string ToPerenos(string s)
 		{
-			return Regex.Replace(s, "\r\n|\n\r|\r|\n", char.ToString(techdictmodule.techdictmodule.perenos));
+			return Regex.Replace(s, "\r\n|\r|\n", char.ToString(techdictmodule.techdictmodule.perenos));
 		}
 		
 		internal void SaveBtn_Click(System.Object sender, EventArgs e)

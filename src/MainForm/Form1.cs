@@ -140,7 +140,7 @@ namespace MainForm
 		
 		internal void LoadMenuItem_Click(System.Object sender, EventArgs e)
 		{
-			var f = new OpenFileDialog();
+			using var f = new OpenFileDialog();
 			f.Multiselect = false;
 			f.Filter = "Словарь(*.dict)|*.dict";
 			if (Enum.Equals(f.ShowDialog(), DialogResult.OK))
@@ -175,7 +175,7 @@ namespace MainForm
 			t.d.save(t.path);
 			t.saved = true;
 			} else {
-			var d = new SaveFileDialog();
+			using var d = new SaveFileDialog();
 			d.Filter = "Словарь(*.dict)|*.dict";
 			if (Enum.Equals(d.ShowDialog(), DialogResult.OK))
 			{
@@ -189,7 +189,7 @@ namespace MainForm
 		internal void SaveAsMenuItem_Click(System.Object sender, EventArgs e)
 		{
 			var t = (tabControl1.SelectedTab as CustomTab);
-			var d = new SaveFileDialog();
+			using var d = new SaveFileDialog();
 			d.Filter = "Словарь(*.dict)|*.dict";
 			if (Enum.Equals(d.ShowDialog(), DialogResult.OK))
 			{
@@ -202,7 +202,7 @@ namespace MainForm
 		internal void AddWord_Click(System.Object sender, EventArgs e)
 		{
 			var t = (tabControl1.SelectedTab as CustomTab);
-			var f = new EditAddWordForm.Form1(t.d, false, "");
+			using var f = new EditAddWordForm.Form1(t.d, false, "");
 			f.ShowDialog();
 		}
 		
@@ -210,7 +210,7 @@ namespace MainForm
 		{
 			if (tabControl1.SelectedIndex == -1) return;
 			var t = (tabControl1.SelectedTab as CustomTab);
-			var f = new SphEditor.Form1(t.d);
+			using var f = new SphEditor.Form1(t.d);
 			f.ShowDialog();
 		}
 		
@@ -219,7 +219,7 @@ namespace MainForm
 			var t = this;
 			if (tabControl1.SelectedIndex != -1)
 			{
-				var f = new GetText.Form1("Введите имя словаря","");
+				using var f = new GetText.Form1("Введите имя словаря","");
 				if (!Enum.Equals(f.ShowDialog(), DialogResult.OK)) return;
 				// The name must pass IsStringCorrect and must not be empty after trimming spaces.
 				// Only the space character is trimmed.
@@ -237,7 +237,7 @@ namespace MainForm
 		
 		internal void HelpBtn_Click(System.Object sender, EventArgs e)
 		{
-			var t = new HelpModule.Form1();
+			using var t = new HelpModule.Form1();
 			t.ShowDialog();
 		}
 		
@@ -259,11 +259,15 @@ namespace MainForm
 				{
 					if (Enum.Equals(MessageBox.Show("Вы точно хотите закрыть словарь?", "Закрытие вкладки",MessageBoxButtons.YesNo),DialogResult.No)) return;
 					var d = (tabControl1.TabPages[i] as CustomTab);
+					// Focus leaves the page first: Mono would move it to the tab strip while the last
+					// page is removed and throw, leaving the menus enabled and the window stuck.
+					tabControl1.Focus();
 					// Unsaved tabs need a second confirmation. Declining either prompt returns
 					// before the menu state is updated.
 					if (d.saved) tabControl1.TabPages.Remove(d); else {
 					if (Enum.Equals(MessageBox.Show("Словарь не сохранён.Точно хотите закрыть?","Закрытие вкладки",MessageBoxButtons.YesNo),DialogResult.Yes)) tabControl1.TabPages.Remove(d); else return;
 					}
+					d.Dispose();
 					break;
 				}
 			}

@@ -75,7 +75,7 @@ namespace MainWindowPanels
 		
 		internal void sphlistbtnhandler(System.Object sender, EventArgs e)
 		{
-			var f = new GetSphListModule.Form1(d.getspheres().ToList(), selectedsph);
+			using var f = new GetSphListModule.Form1(d.getspheres().ToList(), selectedsph);
 			if (Enum.Equals(f.ShowDialog(), DialogResult.OK))
 			{
 				// This replaces the list object. The event handlers above read the field, so they

@@ -25,7 +25,7 @@ namespace MainWindowPanels
 			var a = d.find(word);
 			WordLabel.Text = word;
 			ArtBox.Text = ("Определение:\n" + a.define + "\n\nПрименение:\n" + a.use + "\n\nСферы применения: " +
-				string.Join(", ", a.spheres) + "\n\nСинонимы: " + a.synonims).Replace("\n\r","\n").Replace("\n",Environment.NewLine);
+				string.Join(", ", a.spheres) + "\n\nСинонимы: " + a.synonims).Replace("\r\n","\n").Replace("\n",Environment.NewLine);
 		}
 		
 		/// <summary>
@@ -42,7 +42,7 @@ namespace MainWindowPanels
 		
 		internal void editclick(System.Object sender, EventArgs e)
 		{
-			var f = new EditAddWordForm.Form1(d, true, word);
+			using var f = new EditAddWordForm.Form1(d, true, word);
 			if (Enum.Equals(f.ShowDialog(), DialogResult.OK)) showword(f.word);
 		}
 		

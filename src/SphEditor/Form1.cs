@@ -20,7 +20,7 @@ public partial class Form1 : Form
     
     internal void AddBtn_Click(object sender, EventArgs e)
     {
-        var gt=new GetText.Form1("Введите имя новой сферы","");
+        using var gt=new GetText.Form1("Введите имя новой сферы","");
         // Any result other than OK, including closing the dialog, cancels.
         if(gt.ShowDialog().Equals(DialogResult.OK) == false) return;
         // Blank names and service characters are rejected here because addsphere would silently
@@ -32,7 +32,7 @@ public partial class Form1 : Form
         }
         else if(PI.@in(gt.usertext,d.getspheres())==true)
         {
-            MessageBox.Show("Такая сфера уже есть в словаре","Ошибочка", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification, false);
+            MessageBox.Show(this, "Такая сфера уже есть в словаре","Ошибочка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
         else
         {
@@ -47,7 +47,7 @@ public partial class Form1 : Form
     {
         // SelectedIndex is -1 when nothing is selected.
         if(SphList.Items.Count==0||SphList.SelectedIndex==-1) return;
-        var gt=new GetText.Form1("Введите новое имя сферы",SphList.Items[SphList.SelectedIndex].ToString());
+        using var gt=new GetText.Form1("Введите новое имя сферы",SphList.Items[SphList.SelectedIndex].ToString());
         if (gt.ShowDialog().Equals(DialogResult.OK) != true) return;
         if(gt.usertext.Trim(' ').Length==0||techdictmodule.techdictmodule.IsStringCorrect(gt.usertext)==false)
 {

@@ -55,7 +55,7 @@ public void load(string path)
     d=new Dictionary<string,article>();
     while(!PT.Eof(sw))
     {
-    s=sw.ReadString();
+    PT.Readln(sw,ref s);
     // A line with fewer than five fields makes the indexing below throw.
     n=s.Split(grdiv);
     var art=new article();
@@ -66,6 +66,7 @@ public void load(string path)
     // If a term repeats in the file, the last line's article wins.
     d[n[0]]=art;
     }
+    sw.Close();
 }
 //SS Имя словаря
 public string dictname
@@ -127,8 +128,8 @@ public article find(string wrd)
     // The indexer throws for an absent term, so check indict first. The copy keeps the display
     // line breaks out of the stored article.
     var@out=d[wrd].GetCopy();
-    @out.use=@out.use.Replace(char.ToString(perenos),"\n\r");
-    @out.define=@out.define.Replace(char.ToString(perenos),"\n\r");
+    @out.use=@out.use.Replace(char.ToString(perenos),"\r\n");
+    @out.define=@out.define.Replace(char.ToString(perenos),"\r\n");
 return @out;
 }
 public event sphrmvd sphremoved;
