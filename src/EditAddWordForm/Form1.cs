@@ -68,8 +68,7 @@ namespace EditAddWordForm
 		
 		public Form1(TechDict d, bool edit, string word)
 		{
-			Form1 t = this;
-			t.InitializeComponent();
+			InitializeComponent();
 			this.d = d;
 			this.edit = edit;
 			this.word = word;

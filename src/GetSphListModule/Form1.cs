@@ -39,8 +39,7 @@ namespace GetSphListModule
 		
 		public Form1(List<string> spheres, List<string> selected)
 		{
-			Form1 t = this;
-			t.InitializeComponent();
+			InitializeComponent();
 			foreach (var s in spheres) SphList.Items.Add(s, selected.Contains(s));
 		}
 		

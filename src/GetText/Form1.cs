@@ -41,8 +41,7 @@ namespace GetText
 		
 		public Form1(string prompt, string text)
 		{
-			Form1 t = this;
-			t.InitializeComponent();
+			InitializeComponent();
 			PromptLabel.Text = prompt;
 			TextBox1.Text = text;
 		}

@@ -35,8 +35,7 @@ namespace HelpModule
 		
 		public Form1()
 		{
-			Form1 t = this;
-			t.InitializeComponent();
+			InitializeComponent();
 		}
 	}
 }

@@ -129,8 +129,7 @@ namespace MainForm
 		
 		public Form1()
 		{
-			Form1 t = this;
-			t.InitializeComponent();
+			InitializeComponent();
 			// File saving and editing stay disabled until at least one tab exists. These handlers
 			// cast SelectedTab without checking for null.
 			Edit.Enabled = false;
@@ -216,7 +215,6 @@ namespace MainForm
 		
 		internal void RenameDict_Click(System.Object sender, EventArgs e)
 		{
-			var t = this;
 			if (tabControl1.SelectedIndex != -1)
 			{
 				using var f = new GetText.Form1("Введите имя словаря","");
@@ -224,8 +222,8 @@ namespace MainForm
 				// The name must pass IsStringCorrect and must not be empty after trimming spaces.
 				// Only the space character is trimmed.
 				if (techdictmodule.techdictmodule.IsStringCorrect(f.usertext) && !(f.usertext.Trim(new char[] {' '}).Length == 0)) {
-					t.tabControl1.SelectedTab.Text = f.usertext;
-					var d = (t.tabControl1.SelectedTab as CustomTab);
+					tabControl1.SelectedTab.Text = f.usertext;
+					var d = (tabControl1.SelectedTab as CustomTab);
 					// SetDictName sets the caption again, applying the 14-character truncation and
 					// the tooltip.
 					d.SetDictName(f.usertext);

@@ -86,34 +86,32 @@ namespace MainWindowPanels
 		
 		internal void listclick(System.Object sender, MouseEventArgs e)
 		{
-			var t = this;
 			if (Findres.IndexFromPoint(e.Location) != -1)
 			{
-				t.Hide();
+				Hide();
 				@out.showword(Convert.ToString(Findres.Items[Findres.IndexFromPoint(e.Location)]));
 				// This relies on CustomTab adding ShowArt before FindPanel, so that Controls[0] is
 				// the article view.
-				t.Parent.Controls[0].Show();
+				Parent.Controls[0].Show();
 			}
 		}
 		
 		internal FindPanel(TechDict d, ShowArt @out)
 		{
-			var t = this;
 			selectedsph = new List<string>();
 			d.sphremoved+= this.sphremoved;
 			d.sphrenamed+= this.sphrenamed;
 			var f = new Font("Times New Roman",12f);
 			this.@out = @out;
 			this.d = d;
-			t.BorderStyle = BorderStyle.Fixed3D;
-			t.Size = new Size(704,544);
+			BorderStyle = BorderStyle.Fixed3D;
+			Size = new Size(704,544);
 			this.Dock = DockStyle.Fill;
 			FindTextBox = new TextBox();
 			FindTextBox.Location = new Point(10,10);
 			FindTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Left;
 			// With the 704 px panel width, the box is 704 - 520 = 184 px wide.
-			FindTextBox.Width = t.Width-520;
+			FindTextBox.Width = Width-520;
 			FindTextBox.Font = f;
 			noreg = new CheckBox();
 			noreg.Location = new Point(220,8);
@@ -122,31 +120,31 @@ namespace MainWindowPanels
 			l.Text = "Игнор. регистр";
 			l.Location = new Point(206,27);
 			l.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			t.Controls.Add(l);
+			Controls.Add(l);
 			enttype = new ComboBox();
 			enttype.DropDownStyle = ComboBoxStyle.DropDownList;
 			enttype.DataSource = (new System.String[] {"Начинается на","Просто содержится"}.ToArray());
 			enttype.Location = new Point(310,25);
 			enttype.Anchor = AnchorStyles.Right | AnchorStyles.Top;
-			t.Controls.Add(enttype);
+			Controls.Add(enttype);
 			var y = new Label();
 			y.Text = "Тип вхождения слова";
 			y.AutoSize = true;
 			y.Location = new Point(310,5);
 			y.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			t.Controls.Add(y);
+			Controls.Add(y);
 			sphtype = new ComboBox();
 			sphtype.DataSource = (new System.String[] {"Любые","Нет сферы примен.","Свой список"}.ToArray());
 			sphtype.DropDownStyle = ComboBoxStyle.DropDownList;
 			sphtype.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			sphtype.Location = new Point(440,25);
-			t.Controls.Add(sphtype);
+			Controls.Add(sphtype);
 			var q = new Label();
 			q.Text = "Какие сферы применения";
 			q.AutoSize = true;
 			q.Location = new Point(440,5);
 			q.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			t.Controls.Add(q);
+			Controls.Add(q);
 			FndBtn = new Button();
 			FndBtn.Text = "Поиск";
 			FndBtn.Location = new Point(590,27);
@@ -156,27 +154,27 @@ namespace MainWindowPanels
 			w.Text = "Выбрать сферы";
 			w.Location = new Point(580,1);
 			// 704 - 590 = 114 px.
-			w.Width = t.Width-590;
+			w.Width = Width-590;
 			w.Click+= this.sphlistbtnhandler;
 			w.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-			t.Controls.Add(w);
+			Controls.Add(w);
 			Findres = new ListBox();
 			Findres.Font = f;
 			Findres.Sorted = true;
 			Findres.Location = new Point(0,50);
-			Findres.Width = t.Width;
+			Findres.Width = Width;
 			Findres.Left = 0;
 			Findres.Top = 50;
 			// The list fills the panel below the 50 px toolbar strip: 704 x 494 px.
-			Findres.Size = new Size(t.Width,t.Height-50);
+			Findres.Size = new Size(Width,Height-50);
 			Findres.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom;
 			Findres.MouseClick+= this.listclick;
 			// The search button, list and text box are added here, after the labels and combo
 			// boxes.
-			t.Controls.AddRange((new System.Windows.Forms.Control[] {FindTextBox,noreg,FndBtn,Findres}.ToArray()));
+			Controls.AddRange((new System.Windows.Forms.Control[] {FindTextBox,noreg,FndBtn,Findres}.ToArray()));
 			// Its own binding context fills the bound lists at once; Mono gives none to a panel
 			// inside a tab page, which would leave enttype and sphtype empty.
-			t.BindingContext = new BindingContext();
+			BindingContext = new BindingContext();
 			
 		}
 		
@@ -203,7 +201,6 @@ namespace MainWindowPanels
 		
 		public CustomTab(bool Load, string Path="")
 		{
-			CustomTab t = this;
 			d = new TechDict();
 			load = Load;
 			if (Load)
@@ -216,7 +213,7 @@ namespace MainWindowPanels
 				if (d.dictname.Length > 15) this.Text = d.dictname.Substring(0,14); else {
 				this.Text = d.dictname;
 				}
-				t.ToolTipText = d.dictname;
+				ToolTipText = d.dictname;
 			}
 			else
 			{
@@ -225,7 +222,7 @@ namespace MainWindowPanels
 				path = "";
 				d.dictname = "Безымянный";
 				this.Text = d.dictname;
-				t.ToolTipText = d.dictname;
+				ToolTipText = d.dictname;
 			}
 			// Subscribing after d.load means no dictchange raised during loading reaches this tab,
 			// so a freshly loaded tab stays marked as saved.
@@ -233,21 +230,20 @@ namespace MainWindowPanels
 			Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
 			// The panels are laid out for this size. Mono would first squeeze them into a new tab
 			// page's 200 x 100 and lose the widths of their anchored controls.
-			t.Size = new Size(704,544);
+			Size = new Size(704,544);
 			var a = new ShowArt(d);
 			var f = new FindPanel(d,a);
-			t.Controls.Add(a);
+			Controls.Add(a);
 			// The article view must be added first so that it becomes Controls[0], which
 			// FindPanel.listclick shows again.
-			t.Controls[0].Hide();
-			t.Controls.Add(f);
+			Controls[0].Hide();
+			Controls.Add(f);
 		}
 		
 		public void SetDictName(string name)
 		{
-			var t = this;
 			if (name.Length > 15) this.Text = name.Substring(0,14); else this.Text = name;
-			t.ToolTipText = name;
+			ToolTipText = name;
 			d.dictname = name;
 		}
 		

@@ -57,27 +57,26 @@ namespace MainWindowPanels
 		
 		internal ShowArt(TechDict d)
 		{
-			var t = this;
 			this.d = d;
-			t.BorderStyle = BorderStyle.Fixed3D;
-			t.Size = new Size(704,544);
+			BorderStyle = BorderStyle.Fixed3D;
+			Size = new Size(704,544);
 			this.Dock = DockStyle.Fill;
 			WordLabel = new Label();
 			WordLabel.Font = new Font("Times New Roman",14f,FontStyle.Bold);
 			WordLabel.Location = new Point(10,12);
-			WordLabel.Size = new Size(t.Width-280,26);
+			WordLabel.Size = new Size(Width-280,26);
 			WordLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			BackBtn = new Button();
 			BackBtn.Text = "Назад";
-			BackBtn.Location = new Point(t.Width-260,12);
+			BackBtn.Location = new Point(Width-260,12);
 			BackBtn.Click+= this.backclick;
 			EditBtn = new Button();
 			EditBtn.Text = "Изменить";
-			EditBtn.Location = new Point(t.Width-175,12);
+			EditBtn.Location = new Point(Width-175,12);
 			EditBtn.Click+= this.editclick;
 			DelBtn = new Button();
 			DelBtn.Text = "Удалить";
-			DelBtn.Location = new Point(t.Width-90,12);
+			DelBtn.Location = new Point(Width-90,12);
 			DelBtn.Click+= this.delclick;
 			BackBtn.Anchor = EditBtn.Anchor = DelBtn.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			ArtBox = new TextBox();
@@ -86,9 +85,9 @@ namespace MainWindowPanels
 			ArtBox.ScrollBars = ScrollBars.Vertical;
 			ArtBox.Font = new Font("Times New Roman",12f);
 			ArtBox.Location = new Point(0,50);
-			ArtBox.Size = new Size(t.Width,t.Height-50);
+			ArtBox.Size = new Size(Width,Height-50);
 			ArtBox.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom;
-			t.Controls.AddRange(new Control[] {WordLabel,BackBtn,EditBtn,DelBtn,ArtBox});
+			Controls.AddRange(new Control[] {WordLabel,BackBtn,EditBtn,DelBtn,ArtBox});
 		}
 	}
 }
