@@ -142,7 +142,7 @@ namespace MainForm
 			using var f = new OpenFileDialog();
 			f.Multiselect = false;
 			f.Filter = "Словарь(*.dict)|*.dict";
-			if (Enum.Equals(f.ShowDialog(), DialogResult.OK))
+			if (f.ShowDialog() == DialogResult.OK)
 			{
 				var d = new CustomTab(true,f.FileName);
 				tabControl1.Controls.Add(d);
@@ -176,7 +176,7 @@ namespace MainForm
 			} else {
 			using var d = new SaveFileDialog();
 			d.Filter = "Словарь(*.dict)|*.dict";
-			if (Enum.Equals(d.ShowDialog(), DialogResult.OK))
+			if (d.ShowDialog() == DialogResult.OK)
 			{
 				t.d.save(d.FileName);
 				t.saved = true;
@@ -190,7 +190,7 @@ namespace MainForm
 			var t = (tabControl1.SelectedTab as CustomTab);
 			using var d = new SaveFileDialog();
 			d.Filter = "Словарь(*.dict)|*.dict";
-			if (Enum.Equals(d.ShowDialog(), DialogResult.OK))
+			if (d.ShowDialog() == DialogResult.OK)
 			{
 				t.d.save(d.FileName);
 				t.saved = true;
@@ -218,7 +218,7 @@ namespace MainForm
 			if (tabControl1.SelectedIndex != -1)
 			{
 				using var f = new GetText.Form1("Введите имя словаря","");
-				if (!Enum.Equals(f.ShowDialog(), DialogResult.OK)) return;
+				if (f.ShowDialog() != DialogResult.OK) return;
 				// The name must pass IsStringCorrect and must not be empty after trimming spaces.
 				// Only the space character is trimmed.
 				if (techdictmodule.techdictmodule.IsStringCorrect(f.usertext) && !(f.usertext.Trim(new char[] {' '}).Length == 0)) {
@@ -249,13 +249,13 @@ namespace MainForm
 		{
 			// Tabs close only on a right-button double-click. The loop finds the tab under the
 			// cursor by its header rectangle.
-			if (tabControl1.TabCount == 0 || !Enum.Equals(e.Button, MouseButtons.Right)) return;
+			if (tabControl1.TabCount == 0 || e.Button != MouseButtons.Right) return;
 			int last = tabControl1.TabCount-1;
 			for (int i = 0; i <= last; i++)
 			{
 				if (tabControl1.GetTabRect(i).Contains(e.Location))
 				{
-					if (Enum.Equals(MessageBox.Show("Вы точно хотите закрыть словарь?", "Закрытие вкладки",MessageBoxButtons.YesNo),DialogResult.No)) return;
+					if (MessageBox.Show("Вы точно хотите закрыть словарь?", "Закрытие вкладки",MessageBoxButtons.YesNo) == DialogResult.No) return;
 					var d = (tabControl1.TabPages[i] as CustomTab);
 					// Focus leaves the page first: Mono would move it to the tab strip while the last
 					// page is removed and throw, leaving the menus enabled and the window stuck.
@@ -263,7 +263,7 @@ namespace MainForm
 					// Unsaved tabs need a second confirmation. Declining either prompt returns
 					// before the menu state is updated.
 					if (d.saved) tabControl1.TabPages.Remove(d); else {
-					if (Enum.Equals(MessageBox.Show("Словарь не сохранён.Точно хотите закрыть?","Закрытие вкладки",MessageBoxButtons.YesNo),DialogResult.Yes)) tabControl1.TabPages.Remove(d); else return;
+					if (MessageBox.Show("Словарь не сохранён.Точно хотите закрыть?","Закрытие вкладки",MessageBoxButtons.YesNo) == DialogResult.Yes) tabControl1.TabPages.Remove(d); else return;
 					}
 					d.Dispose();
 					break;
@@ -280,7 +280,7 @@ namespace MainForm
 		
 		internal void Form1_FormClosing(System.Object sender, FormClosingEventArgs e)
 		{
-			if (Enum.Equals(MessageBox.Show("Вы точно хотите закрыть программу?","Закрытие программы",MessageBoxButtons.YesNo),DialogResult.No))
+			if (MessageBox.Show("Вы точно хотите закрыть программу?","Закрытие программы",MessageBoxButtons.YesNo) == DialogResult.No)
 			{
 				e.Cancel = true;
 			}
@@ -294,7 +294,7 @@ namespace MainForm
 					var d = (tabControl1.TabPages[i] as CustomTab);
 					if (!d.saved)
 					{
-						if (Enum.Equals(MessageBox.Show("Есть словарь с несохранённными изменениями.Хотите перейти к нему вместо выхода?Иначе несохр. инф-ция будет потеряна","Несохранён словарь",MessageBoxButtons.YesNo),DialogResult.Yes))
+						if (MessageBox.Show("Есть словарь с несохранённными изменениями.Хотите перейти к нему вместо выхода?Иначе несохр. инф-ция будет потеряна","Несохранён словарь",MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
 							e.Cancel = true;
 							tabControl1.SelectedTab = d;

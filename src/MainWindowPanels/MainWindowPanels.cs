@@ -76,7 +76,7 @@ namespace MainWindowPanels
 		internal void sphlistbtnhandler(System.Object sender, EventArgs e)
 		{
 			using var f = new GetSphListModule.Form1(d.getspheres().ToList(), selectedsph);
-			if (Enum.Equals(f.ShowDialog(), DialogResult.OK))
+			if (f.ShowDialog() == DialogResult.OK)
 			{
 				// This replaces the list object. The event handlers above read the field, so they
 				// keep working on the new list.

@@ -43,12 +43,12 @@ namespace MainWindowPanels
 		internal void editclick(System.Object sender, EventArgs e)
 		{
 			using var f = new EditAddWordForm.Form1(d, true, word);
-			if (Enum.Equals(f.ShowDialog(), DialogResult.OK)) showword(f.word);
+			if (f.ShowDialog() == DialogResult.OK) showword(f.word);
 		}
 		
 		internal void delclick(System.Object sender, EventArgs e)
 		{
-			if (Enum.Equals(MessageBox.Show("Удалить термин \"" + word + "\"?","Удаление термина",MessageBoxButtons.YesNo),DialogResult.Yes))
+			if (MessageBox.Show("Удалить термин \"" + word + "\"?","Удаление термина",MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				d.dellword(word);
 				backclick(sender, e);

@@ -22,11 +22,11 @@ public partial class Form1 : Form
     {
         using var gt=new GetText.Form1("Введите имя новой сферы","");
         // Any result other than OK, including closing the dialog, cancels.
-        if(gt.ShowDialog().Equals(DialogResult.OK) == false) return;
+        if(gt.ShowDialog() != DialogResult.OK) return;
         // Blank names and service characters are rejected here because addsphere would silently
         // strip them.
         if(gt.usertext.Trim(' ').Length==0||
-        techdictmodule.techdictmodule.IsStringCorrect(gt.usertext)==false)
+        !techdictmodule.techdictmodule.IsStringCorrect(gt.usertext))
         {
             MessageBox.Show("Имя сферы использования не может быть пустым(в т.ч содержать одни пробелы)или включать служебные ASCII символы","Ошибочка", MessageBoxButtons.OK);
         }
@@ -48,8 +48,8 @@ public partial class Form1 : Form
         // SelectedIndex is -1 when nothing is selected.
         if(SphList.Items.Count==0||SphList.SelectedIndex==-1) return;
         using var gt=new GetText.Form1("Введите новое имя сферы",SphList.Items[SphList.SelectedIndex].ToString());
-        if (gt.ShowDialog().Equals(DialogResult.OK) != true) return;
-        if(gt.usertext.Trim(' ').Length==0||techdictmodule.techdictmodule.IsStringCorrect(gt.usertext)==false)
+        if (gt.ShowDialog() != DialogResult.OK) return;
+        if(gt.usertext.Trim(' ').Length==0||!techdictmodule.techdictmodule.IsStringCorrect(gt.usertext))
 {
     MessageBox.Show("Имя сферы использования не может быть пустым(в т.ч содержать одни пробелы)или включать служебные ASCII символы","Ошибочка", MessageBoxButtons.OK);
 }
