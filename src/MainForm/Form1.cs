@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using MainWindowPanels;
 using EditAddWordForm;
@@ -49,13 +48,13 @@ namespace MainForm
 			menuStrip1.SuspendLayout();
 			this.SuspendLayout();
 			menuStrip1.ImageScalingSize = new Size(18,18);
-			menuStrip1.Items.AddRange((new System.Windows.Forms.ToolStripItem[] {FileMenuItem,Edit,Info}.ToArray()));
+			menuStrip1.Items.AddRange(new ToolStripItem[] {FileMenuItem,Edit,Info});
 			menuStrip1.Location = new Point(0,0);
 			menuStrip1.Name = "menuStrip1";
 			menuStrip1.Size = new Size(704,24);
 			menuStrip1.TabIndex = 0;
 			menuStrip1.Text = "menuStrip1";
-			FileMenuItem.DropDownItems.AddRange((new System.Windows.Forms.ToolStripItem[] {LoadMenuItem,CreateMenuItem,SaveMenuItem,SaveAsMenuItem}.ToArray()));
+			FileMenuItem.DropDownItems.AddRange(new ToolStripItem[] {LoadMenuItem,CreateMenuItem,SaveMenuItem,SaveAsMenuItem});
 			FileMenuItem.Name = "FileMenuItem";
 			FileMenuItem.Size = new Size(48,20);
 			FileMenuItem.Text = "Файл";
@@ -75,7 +74,7 @@ namespace MainForm
 			SaveAsMenuItem.Size = new Size(154,22);
 			SaveAsMenuItem.Text = "Сохранить как";
 			SaveAsMenuItem.Click+= SaveAsMenuItem_Click;
-			Edit.DropDownItems.AddRange((new System.Windows.Forms.ToolStripItem[] {AddWord,Spheres,RenameDict}.ToArray()));
+			Edit.DropDownItems.AddRange(new ToolStripItem[] {AddWord,Spheres,RenameDict});
 			Edit.Name = "Edit";
 			Edit.Size = new Size(73,20);
 			Edit.Text = "Изменить";
@@ -91,7 +90,7 @@ namespace MainForm
 			RenameDict.Size = new Size(209,22);
 			RenameDict.Text = "Переименовать словарь";
 			RenameDict.Click+= RenameDict_Click;
-			Info.DropDownItems.AddRange((new System.Windows.Forms.ToolStripItem[] {HelpBtn,AboutProgram}.ToArray()));
+			Info.DropDownItems.AddRange(new ToolStripItem[] {HelpBtn,AboutProgram});
 			Info.Name = "Info";
 			Info.Size = new Size(51,20);
 			Info.Text = "Инфо";

@@ -123,7 +123,7 @@ namespace MainWindowPanels
 			Controls.Add(l);
 			enttype = new ComboBox();
 			enttype.DropDownStyle = ComboBoxStyle.DropDownList;
-			enttype.DataSource = (new System.String[] {"Начинается на","Просто содержится"}.ToArray());
+			enttype.DataSource = new string[] {"Начинается на","Просто содержится"};
 			enttype.Location = new Point(310,25);
 			enttype.Anchor = AnchorStyles.Right | AnchorStyles.Top;
 			Controls.Add(enttype);
@@ -134,7 +134,7 @@ namespace MainWindowPanels
 			y.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			Controls.Add(y);
 			sphtype = new ComboBox();
-			sphtype.DataSource = (new System.String[] {"Любые","Нет сферы примен.","Свой список"}.ToArray());
+			sphtype.DataSource = new string[] {"Любые","Нет сферы примен.","Свой список"};
 			sphtype.DropDownStyle = ComboBoxStyle.DropDownList;
 			sphtype.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			sphtype.Location = new Point(440,25);
@@ -171,7 +171,7 @@ namespace MainWindowPanels
 			Findres.MouseClick+= this.listclick;
 			// The search button, list and text box are added here, after the labels and combo
 			// boxes.
-			Controls.AddRange((new System.Windows.Forms.Control[] {FindTextBox,noreg,FndBtn,Findres}.ToArray()));
+			Controls.AddRange(new Control[] {FindTextBox,noreg,FndBtn,Findres});
 			// Its own binding context fills the bound lists at once; Mono gives none to a panel
 			// inside a tab page, which would leave enttype and sphtype empty.
 			BindingContext = new BindingContext();

@@ -80,7 +80,7 @@ SphList.DataSource=d.getspheres();
         this.d=d;
         // Must run before SphList is used below.
         InitializeComponent();
-        SphList.DataSource=d.getspheres().ToArray();
+        SphList.DataSource=d.getspheres();
     }
 }
 }
