@@ -1,7 +1,6 @@
 // Stand-in for the runtime library of the language this code was first written in (PABCSystem):
 // no registry serves it, so this small replacement holds only the members the program calls.
 // Text files are read and written as UTF-8 lines.
-using System;
 using System.IO;
 using System.Text;
 
@@ -27,16 +26,5 @@ namespace PABCSystem
 		public static void Assign(Text f, string path) { f.path = path; }
 		public static void Readln(Text f, ref string s) { s = f.reader.ReadLine(); }
 		public static bool Eof(Text f) { return f.reader.EndOfStream; }
-		public static T[] Copy<T>(T[] a) { return (T[])a.Clone(); }
-		public static int Length(Array a) { return a.Length; }
-		public static void cu(ref string s, string x) { s += x; }
-	}
-}
-
-namespace PABCSystem_implementation______
-{
-	public static class PABCSystem_implementation______
-	{
-		public static bool @in<T>(T x, T[] arr) { return Array.IndexOf(arr, x) >= 0; }
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using PI=PABCSystem_implementation______.PABCSystem_implementation______;
 
 namespace SphEditor
 {
@@ -30,7 +29,7 @@ public partial class Form1 : Form
         {
             MessageBox.Show("Имя сферы использования не может быть пустым(в т.ч содержать одни пробелы)или включать служебные ASCII символы","Ошибочка", MessageBoxButtons.OK);
         }
-        else if(PI.@in(gt.usertext,d.getspheres())==true)
+        else if(d.getspheres().Contains(gt.usertext))
         {
             MessageBox.Show(this, "Такая сфера уже есть в словаре","Ошибочка", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
@@ -53,7 +52,7 @@ public partial class Form1 : Form
 {
     MessageBox.Show("Имя сферы использования не может быть пустым(в т.ч содержать одни пробелы)или включать служебные ASCII символы","Ошибочка", MessageBoxButtons.OK);
 }
-else if (PI.@in(gt.usertext,d.getspheres()))
+else if (d.getspheres().Contains(gt.usertext))
 {
     MessageBox.Show("Такая сфера уже есть в словаре","Ошибочка", MessageBoxButtons.OK);
 }

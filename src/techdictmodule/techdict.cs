@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
+using System.Linq;
 using PT=PABCSystem.PABCSystem;
-using PI=PABCSystem_implementation______.PABCSystem_implementation______;
 using static techdictmodule.techdictmodule;
 namespace techdictmodule
 {
@@ -120,7 +119,7 @@ public void AddWord(string wrd, article art)
  public string[] getspheres()
  {
    // Returns a copy so callers cannot alter the sphere list directly.
-   return PT.Copy(spheres);
+   return (string[])spheres.Clone();
 }
 //F.Получить термин со всеми полями
 public article find(string wrd)
@@ -196,12 +195,12 @@ public void save(string path)
     sw.Rewrite();
     // Spheres are joined with wrddiv and no trailing divider. An empty list leaves the header as
     // name plus grdiv, which load reads back as no spheres.
-    for(var i = 0; i <= PT.Length(spheres)-1; ++i)
+    for(var i = 0; i <= spheres.Length-1; ++i)
         {
-            PT.cu(ref l, spheres[i]);
-            if (i != PT.Length(spheres)-1) PT.cu(ref l, char.ToString(wrddiv));
+            l += spheres[i];
+            if (i != spheres.Length-1) l += wrddiv;
         }
-    s=name+@grdiv+l;
+    s=name+grdiv+l;
     sw.Write(s);
     Dictionary<string,article>.KeyCollection keys=d.Keys;
     string wrd="";
@@ -212,14 +211,14 @@ public void save(string path)
         sw.Writeln();
         s="";
         l="";
-        PT.cu(ref s, wrd + @grdiv + d[wrd].define + @grdiv + d[wrd].use + @grdiv);
-        for(var i = 0; i <= PT.Length(d[wrd].spheres)-1; ++i)
+        s += wrd + grdiv + d[wrd].define + grdiv + d[wrd].use + grdiv;
+        for(var i = 0; i <= d[wrd].spheres.Length-1; ++i)
         {
-            PT.cu(ref l, d[wrd].spheres[i]);
-            if (i != PT.Length(d[wrd].spheres)-1) PT.cu(ref l, char.ToString(wrddiv));
+            l += d[wrd].spheres[i];
+            if (i != d[wrd].spheres.Length-1) l += wrddiv;
         }
-        PT.cu(ref s, l+grdiv);
-       PT.cu(ref s, d[wrd].synonims);
+        s += l+grdiv;
+       s += d[wrd].synonims;
         sw.Write(s);
     }
     sw.Close();
@@ -233,7 +232,7 @@ public bool addsphere(string sphere)
     sphere=sphere.Replace(char.ToString(wrddiv),"");
     sphere=sphere.Replace(char.ToString(perenos),"");
     bool res;
-    if(PI.@in(sphere,spheres)==false)
+    if(!spheres.Contains(sphere))
         {
      var help=0;
             if(spheres!=null) help=spheres.Length;
@@ -258,7 +257,7 @@ public bool editsph(string oldsph, string newsph)
     newsph=newsph.Replace(char.ToString(perenos),"");
     bool res;
     // Fails if the new name is taken or the old one is absent. chk is always true here.
-    if(PI.@in(newsph,spheres)==false && chk && PI.@in(oldsph,spheres))
+    if(!spheres.Contains(newsph) && chk && spheres.Contains(oldsph))
     {
         for(var i=0; i<spheres.Length;++i)
         {
@@ -295,7 +294,7 @@ public bool editsph(string oldsph, string newsph)
 //W.удалить указанную сферу исп
 public void dellsphere(string sphere)
 {
-    if(PI.@in(sphere,spheres))
+    if(spheres.Contains(sphere))
     {
         spheres=dellFirstEntry(sphere,spheres);
     Dictionary<string,article>.KeyCollection keys=d.Keys;
@@ -303,7 +302,7 @@ public void dellsphere(string sphere)
         foreach(string key in keys)
         {
             wrd=key;
-                if(PI.@in(sphere,d[wrd].spheres))
+                if(d[wrd].spheres.Contains(sphere))
                 {
                     d[wrd].spheres=dellFirstEntry(sphere,d[wrd].spheres);
                 }
