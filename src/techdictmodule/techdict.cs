@@ -234,13 +234,7 @@ public bool addsphere(string sphere)
     bool res;
     if(!spheres.Contains(sphere))
         {
-     var help=0;
-            if(spheres!=null) help=spheres.Length;
             Array.Resize(ref spheres,spheres.Length+1);
-            for(var i=help;i<spheres.Length;++i)
-            {
-                if(spheres[i]==null||spheres[i]=="") spheres[i]="";
-            }
         spheres[spheres.Length-1]=sphere;
         res=true;
         if(dictchange!=null) dictchange();
@@ -251,13 +245,12 @@ public bool addsphere(string sphere)
  //W.переименовать заданную сферу исп
 public bool editsph(string oldsph, string newsph)
 {
-    var chk=true;
     newsph=newsph.Replace(char.ToString(grdiv),"");
     newsph=newsph.Replace(char.ToString(wrddiv),"");
     newsph=newsph.Replace(char.ToString(perenos),"");
     bool res;
-    // Fails if the new name is taken or the old one is absent. chk is always true here.
-    if(!spheres.Contains(newsph) && chk && spheres.Contains(oldsph))
+    // Fails if the new name is taken or the old one is absent.
+    if(!spheres.Contains(newsph) && spheres.Contains(oldsph))
     {
         for(var i=0; i<spheres.Length;++i)
         {
