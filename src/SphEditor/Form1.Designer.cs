@@ -110,7 +110,6 @@ partial class Form1
     
     protected internal Form1()
     {
-        cm();
     }
     
 }

@@ -7,10 +7,6 @@ namespace SphEditor
 public partial class Form1 : Form
 {
     internal techdictmodule.TechDict d;
-    public void cm()
-    {
-
-    }
     internal void BackBtn_Click(object sender, EventArgs e)
     {
         Close();
@@ -75,7 +71,6 @@ SphList.DataSource=d.getspheres();
     
     public Form1(techdictmodule.TechDict d)
     {
-        cm();
         this.d=d;
         // Must run before SphList is used below.
         InitializeComponent();
