@@ -21,14 +21,14 @@ public class TechDict
     internal Dictionary<string,article> d;
     internal string[] spheres;
     internal string name;
-        public void cl()
+        public void initname()
         {
             // Keeps name non-null from construction on.
             if(string.IsNullOrEmpty(name)) name="";
         }
 public TechDict()
 {
-    cl();
+    initname();
     d=new Dictionary<string,article>();
             // Resizing a null array to length 0 creates an empty one, so spheres is never null
             // after construction.
@@ -81,9 +81,9 @@ public string dictname
     }
 }
 public event dictchanged dictchange;
-internal void setname(string dictname1)
+internal void setname(string newname)
 {
-    this.name=dictname1;
+    this.name=newname;
     if(dictchange!=null) dictchange();
 }
 //W.Удалить термин из словаря
