@@ -3,6 +3,7 @@ using System.Linq;
 using techdictmodule;
 using Xunit;
 using static techdictmodule.techdictmodule;
+using findtype = techdictmodule.TechDict.findtype;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -41,7 +42,7 @@ namespace TechDict.Tests
 			Assert.Equal("Сопротивление", a.synonims);
 			Assert.Equal(new[] { "Электроника" }, a.spheres);
 			Assert.Equal(new[] { "Электроника", "Механика" }, d.find("Транзистор").spheres);
-			Assert.Equal(new[] { "реле" }, d.findwords("", 1, new string[0], true));
+			Assert.Equal(new[] { "реле" }, d.findwords("", findtype.EngOrRusStart, new string[0], true));
 		}
 
 		[Fact]
@@ -49,13 +50,13 @@ namespace TechDict.Tests
 		{
 			var d = Sample();
 			var none = new string[0];
-			Assert.Equal(new[] { "Редуктор", "Резистор" }, d.findwords("Ре", 1, none).OrderBy(x => x));
-			Assert.Equal(new[] { "Редуктор", "Резистор", "реле" }, d.findwords("ре", 1, none, false, true).OrderBy(x => x));
-			Assert.Equal(new[] { "Резистор", "Транзистор" }, d.findwords("зистор", 3, none).OrderBy(x => x));
-			Assert.Empty(d.findwords("зистор", 1, none));
+			Assert.Equal(new[] { "Редуктор", "Резистор" }, d.findwords("Ре", findtype.EngOrRusStart, none).OrderBy(x => x));
+			Assert.Equal(new[] { "Редуктор", "Резистор", "реле" }, d.findwords("ре", findtype.EngOrRusStart, none, false, true).OrderBy(x => x));
+			Assert.Equal(new[] { "Резистор", "Транзистор" }, d.findwords("зистор", findtype.ExpandedEntry, none).OrderBy(x => x));
+			Assert.Empty(d.findwords("зистор", findtype.EngOrRusStart, none));
 			Assert.Empty(d.findwords("Ре", 2, none));
-			Assert.Equal(new[] { "Транзистор" }, d.findwords("", 3, new[] { "Механика", "Электроника" }));
-			Assert.Equal(new[] { "реле" }, d.findwords("", 3, new[] { "Механика" }, true));
+			Assert.Equal(new[] { "Транзистор" }, d.findwords("", findtype.ExpandedEntry, new[] { "Механика", "Электроника" }));
+			Assert.Equal(new[] { "реле" }, d.findwords("", findtype.ExpandedEntry, new[] { "Механика" }, true));
 		}
 
 		[Fact]

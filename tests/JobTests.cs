@@ -8,6 +8,7 @@ using MainWindowPanels;
 using techdictmodule;
 using Xunit;
 using static techdictmodule.techdictmodule;
+using findtype = techdictmodule.TechDict.findtype;
 
 namespace TechDict.Tests
 {
@@ -182,7 +183,7 @@ namespace TechDict.Tests
 			Assert.False(Tab.saved);
 			foreach (var bad in new[] { "  ", "Ди\tод", "Резистор" })
 				Answer(main.AddWord.PerformClick, f => { Word(bad, "")(f); Press("Отмена")(f); }, Refused);
-			Assert.Equal(5, Tab.d.findwords("", 1, new string[0]).Count);
+			Assert.Equal(5, Tab.d.findwords("", findtype.EngOrRusStart, new string[0]).Count);
 		}
 
 		[Fact]

@@ -151,7 +151,7 @@ public List<string> findwords(string subword,int entrytype, string[] userspheres
         // Type 1 matches at the start and type 3 anywhere. Type 2 and any other value add nothing.
         switch(entrytype)
         {
-            case 1://поиск в начале строки
+            case findtype.EngOrRusStart://поиск в начале строки
         if(position(subword,wrd)==1)
         {
             // nosph ignores userspheres and returns only terms with no spheres.
@@ -167,7 +167,7 @@ public List<string> findwords(string subword,int entrytype, string[] userspheres
             break;
             case 2:
             break;
-            case 3://поиск по подстроке
+            case findtype.ExpandedEntry://поиск по подстроке
             if(position(subword,wrd)!=0)
             {
                 if (nosph)
