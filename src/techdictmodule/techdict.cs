@@ -126,10 +126,10 @@ public article find(string wrd)
 {
     // The indexer throws for an absent term, so check indict first. The copy keeps the display
     // line breaks out of the stored article.
-    var@out=d[wrd].GetCopy();
-    @out.use=@out.use.Replace(char.ToString(perenos),"\r\n");
-    @out.define=@out.define.Replace(char.ToString(perenos),"\r\n");
-return @out;
+    var res=d[wrd].GetCopy();
+    res.use=res.use.Replace(char.ToString(perenos),"\r\n");
+    res.define=res.define.Replace(char.ToString(perenos),"\r\n");
+return res;
 }
 public event sphrmvd sphremoved;
 public event sphrnm sphrenamed;
